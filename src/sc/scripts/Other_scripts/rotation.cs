@@ -1,0 +1,55 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class rotation : MonoBehaviour {
+
+	public Transform wayPointStart;
+	public Transform wayPointEnd;
+	private Vector3 wayLength;
+	private float resultLength;
+	private float factRotation;
+	private float trainWay;
+
+	private float currentTrainPos;
+
+	int calcPos;
+
+	void Start () 
+	{
+
+	}
+
+	void goOneDgr()
+	{
+		transform.Rotate
+			(
+			transform.rotation.x,
+			transform.rotation.y + factRotation,
+			transform.rotation.z
+			);
+		currentTrainPos = Mathf.Abs (transform.position.x) + Mathf.Abs (transform.position.z);
+	}
+
+	void calculatePoints()
+	{
+		wayLength = wayPointEnd.position - wayPointStart.position;
+		resultLength = Mathf.Abs (wayLength.x) + Mathf.Abs (wayLength.z);
+		factRotation = Mathf.Abs (90 / resultLength);
+	}
+
+	void Update () 
+	{
+		if (transform.position.x == wayPointStart.position.x)
+		{
+			calculatePoints();
+			currentTrainPos = Mathf.Abs (transform.position.x) + Mathf.Abs (transform.position.z);
+		}
+
+		calcPos = (int)(Mathf.Abs(transform.position.x) + Mathf.Abs(transform.position.z) - currentTrainPos);
+
+		if (calcPos == 1)
+		{
+			goOneDgr();
+		}
+	}
+}
