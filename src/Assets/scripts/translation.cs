@@ -28,6 +28,7 @@ public class translation : MonoBehaviour
             {
                 rus.interactable = false;
                 eng.interactable = true;
+                selected = "rus";
             }
         }
     }
