@@ -30,3 +30,24 @@ public static class Game
 
     public static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 }
+
+public static class Line
+{
+    // From the hangar, with English chosen: picks the route and goes to the line with the current train.
+    public static void Go(int route, params string[] hangarCommands)
+    {
+        Game.Start("general");
+        PlayerPrefs.SetString("currentLang", "eng");
+        Game.Run("wait 0.1");
+        Game.Run(hangarCommands);
+        Game.Run("click selector_btn", "wait 1", "click route_" + route, "click start", "wait 4");
+    }
+
+    // The master switch and the start-up until "ready".
+    public static void StartUp()
+    {
+        Game.Run("click start_button", "wait 15");
+    }
+
+    public static float RadarX { get { return GameObject.Find("trainFrontRadar").transform.position.x; } }
+}

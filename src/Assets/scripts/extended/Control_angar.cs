@@ -362,10 +362,10 @@ public class Control_angar : MonoBehaviour
 
         selector_btn.gameObject.SetActive(true);
 
-        if(trains_select.current_index != 3){
+        if(trains_select.current_index != 0){
             prevBtn.SetActive(true);
         }
-        if (trains_select.current_index != 0) {
+        if (trains_select.current_index != 5) {
             nxtBtn.SetActive(true);
         }
         
@@ -482,10 +482,10 @@ public class Control_angar : MonoBehaviour
 
         selector_btn.gameObject.SetActive(true);
 
-        if(trains_select.current_index != 3){
+        if(trains_select.current_index != 0){
             prevBtn.SetActive(true);
         }
-        if (trains_select.current_index != 0) {
+        if (trains_select.current_index != 5) {
             nxtBtn.SetActive(true);
         }
         
