@@ -340,7 +340,7 @@ public static partial class Scenes
         Img("messagePicImage", msgPic.transform, 0f);
         // 14: the stop window
         GameObject stopWindow = Off(Ui("stopProgressWindow", canvas, typeof(Scrollbar)));
-        Image stopHandle = Img("handle", stopWindow.transform);
+        Image stopHandle = Img("Handle", stopWindow.transform);
         stopHandle.color = Color.red;
         tr.stopPosText = Txt("stopPosText", stopWindow.transform, "Контроль положения остановки");
         Text spOnControl = Txt("sp_text_on_control", stopWindow.transform, "0 km/h");
