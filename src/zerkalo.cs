@@ -5,7 +5,7 @@ public class zerkalo : MonoBehaviour {
 	public Cubemap c_map;
 
 	void Update () {
-		if (PlayerPrefs.GetInt ("glassActive") == 1) {
+		if (PlayerPrefs.GetInt ("reflections") == 1) {
 			main_camera.RenderToCubemap (c_map);
 		}
 	}

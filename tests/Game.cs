@@ -33,14 +33,25 @@ public static class Game
 
 public static class Line
 {
-    // From the hangar, with English chosen: picks the route and goes to the line with the current train.
-    public static void Go(int route, params string[] hangarCommands)
+    // The hangar with English chosen, before its first frame.
+    public static void Hangar()
     {
         Game.Start("general");
         PlayerPrefs.SetString("currentLang", "eng");
+    }
+
+    // From the hangar: picks the route and goes to the line with the current train.
+    public static void To(int route, params string[] hangarCommands)
+    {
         Game.Run("wait 0.1");
         Game.Run(hangarCommands);
         Game.Run("click selector_btn", "wait 1", "click route_" + route, "click start", "wait 4");
+    }
+
+    public static void Go(int route, params string[] hangarCommands)
+    {
+        Hangar();
+        To(route, hangarCommands);
     }
 
     // The master switch and the start-up until "ready".

@@ -7,8 +7,7 @@ public class HangarTests
 {
     private static void Hangar()
     {
-        Game.Start("general");
-        PlayerPrefs.SetString("currentLang", "eng");
+        Line.Hangar();
         Game.Run("wait 0.1");
     }
 
@@ -87,8 +86,7 @@ public class HangarTests
         Assert.Null(GameObject.Find("route_panel"));
         Assert.NotNull(GameObject.Find("selector_btn"));
 
-        Game.Start("general");
-        PlayerPrefs.SetString("currentLang", "eng");
+        Line.Hangar();
         PlayerPrefs.SetInt("secondLevelAprove", 1);
         Game.Run("wait 0.1", "click nxtBtn", "click selector_btn", "wait 1");
         Assert.False(Game.Get<Image>("lock_2").enabled);

@@ -15,7 +15,7 @@ public class camera_effects : MonoBehaviour
     void Update()
     {
         swayTime += Time.deltaTime;
-        float sway = 0.002f * effects_spd * Mathf.Sin(swayTime * 9f);
+        float sway = 0.004f * effects_spd * Mathf.Sin(swayTime * 9f);
         transform.localPosition = new Vector3(transform.localPosition.x, startY + sway, transform.localPosition.z);
     }
 }
