@@ -124,7 +124,6 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent { get { return parentTransform; } }
-        public int childCount { get { return children.Count; } }
 
         public Vector3 position
         {

@@ -19,7 +19,6 @@ namespace UnityEngine
         internal static Vector3 From(SN.Vector3 v) { return new Vector3(v.X, v.Y, v.Z); }
 
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-        public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return From(a.Num + b.Num); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return From(a.Num - b.Num); }
@@ -123,8 +122,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random source = new System.Random();
-        public static void InitState(int seed) { source = new System.Random(seed); }
+        private static readonly System.Random source = new System.Random();
         public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
     }
 }
