@@ -39,18 +39,18 @@ namespace UnityEngine
         public void Play()
         {
             if (clip != null)
-                Start(clip);
+                Begin(clip);
         }
 
         public void PlayOneShot(AudioClip oneShot)
         {
             if (oneShot != null)
-                Start(oneShot);
+                Begin(oneShot);
         }
 
         public void Stop() { playing = null; }
 
-        private void Start(AudioClip c)
+        private void Begin(AudioClip c)
         {
             float end = Time.time + c.length;
             if (!isPlaying || end >= playingUntil)
