@@ -442,7 +442,6 @@ public static partial class Scenes
         Image setupButtonImage = Img("setupButtonImage", camSetup.transform);
         camera_position camPos = camSetup.AddComponent<camera_position>();
         camPos.sliderObj = sliderObj;
-        camPos.slider = camSlider;
         camPos.setupButtonText = setupButtonText;
         camPos.setupButtonImage = setupButtonImage;
 

@@ -6,7 +6,6 @@ public class camera_position : MonoBehaviour
     // the cab camera position setup: the setup button opens and closes the slider, the slider moves the cab camera sideways
     public int essent;
     public GameObject sliderObj;
-    public Slider slider;
     public Text setupButtonText;
     public Image setupButtonImage;
     private Transform cabCamera;
@@ -15,7 +14,7 @@ public class camera_position : MonoBehaviour
     void Start()
     {
         GetComponent<Button>().onClick.AddListener(setupClick);
-        slider.onValueChanged.AddListener(sliderChange);
+        sliderObj.GetComponent<Slider>().onValueChanged.AddListener(sliderChange);
     }
 
     void setupClick()
