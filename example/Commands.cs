@@ -98,6 +98,8 @@ public static class Commands
                 output.WriteLine("toggle " + go.name + (toggle.isOn ? " on" : " off"));
             if (c is Slider slider)
                 output.WriteLine("slider " + go.name + " " + slider.value.ToString(CultureInfo.InvariantCulture));
+            if (c is Scrollbar scrollbar)
+                output.WriteLine("scrollbar " + go.name + " " + scrollbar.value.ToString(CultureInfo.InvariantCulture));
             if (c is Light light && light.enabled)
                 output.WriteLine("light " + go.name);
             if (c is Animator animator && animator.state != null)

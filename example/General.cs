@@ -100,7 +100,7 @@ public static partial class Scenes
         At("start_position_head_car", train.transform, 0f);
         At("start_position_car", train.transform, -20f);
         Transform radar = At("trainFrontRadar", train.transform, 7.773f).transform;
-        GameObject clock = At("time", train.transform, 9f, 2f, 0f);
+        GameObject clock = At("time", train.transform, 12f, 2f, 0f);
         clock.AddComponent<TextMesh>();
         time timeScript = clock.AddComponent<time>();
         timeScript.frontRadar = radar;

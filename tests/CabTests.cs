@@ -128,7 +128,7 @@ public class CabTests
         RectTransform ticker = Game.Get<RectTransform>("informatorText");
         Assert.Equal("Purple Line. Next station: Suburban district", Line.Text("informatorText"));
         Line.Until(() => Line.Text("informatorText") == Game.Get<time>("time").currentTime, 20);
-        Assert.Matches("^\\d\\d:\\d\\d:\\d\\d \\d\\d:\\d\\d$", GameObject.Find("time").GetComponent<TextMesh>().text);
+        Assert.Matches("^\\d\\d:\\d\\d:\\d\\d 00:[1-5]\\d$", GameObject.Find("time").GetComponent<TextMesh>().text);
         Line.Until(() => Line.Text("informatorText") == "Purple Line. Next station: Suburban district", 8);
         Assert.Equal(640f, ticker.position.x, 0);
     }

@@ -54,6 +54,7 @@ public class ComponentTests
     [Fact]
     public void TestMovesAlongTheArcBetweenTwoPointsInItsJourneyTime()
     {
+        Time.time = 0f;
         test mover = Place<test>(out Transform sunrise, out Transform sunset);
         sunrise.position = new Vector3(-10, 0, 0);
         sunset.position = new Vector3(10, 0, 0);

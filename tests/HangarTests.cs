@@ -43,6 +43,8 @@ public class HangarTests
         Assert.Equal("81-717.6(M)/S5", Game.Get<Text>("name_train").text);
         Assert.Null(GameObject.Find("nxtBtn"));
         Assert.True(Vector3.Distance(new Vector3(8.5f, -1.18f, 4.3f), GameObject.Find("main_camera").transform.position) < 0.01f);
+        Game.Run("click selector_btn", "wait 1", "click back_to_trains", "wait 1");
+        Assert.Null(GameObject.Find("nxtBtn"));
 
         Game.Run("click prevBtn", "click prevBtn", "click prevBtn", "click prevBtn", "click prevBtn");
         Assert.Equal("81-717", Control_angar.currentTrain);
@@ -85,6 +87,7 @@ public class HangarTests
         Game.Run("click back_to_trains", "wait 1");
         Assert.Null(GameObject.Find("route_panel"));
         Assert.NotNull(GameObject.Find("selector_btn"));
+        Assert.Null(GameObject.Find("prevBtn"));
 
         Line.Hangar();
         PlayerPrefs.SetInt("secondLevelAprove", 1);

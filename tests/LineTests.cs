@@ -110,6 +110,7 @@ public class LineTests
         Line.StopAt(679f);
         Assert.NotNull(GameObject.Find("stopProgressWindow"));
         Assert.Equal(Color.green, Game.Get<Image>("Handle").color);
+        Assert.Matches("scrollbar stopProgressWindow 0\\.(4[2-9]|5[0-6])", Game.Run("show"));
         Assert.True(Game.Get<Button>("doorsButton").interactable);
 
         Game.Run("click doorsButton", "wait 13");

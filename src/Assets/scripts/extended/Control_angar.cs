@@ -176,8 +176,12 @@ public class Control_angar : MonoBehaviour
 
         canHidePanelRoute = true;
         raitingImg.enabled = true;
-        nxtBtn.SetActive(true);
-        prevBtn.SetActive(true);
+        if(trains_select.current_index != 0){
+            prevBtn.SetActive(true);
+        }
+        if (trains_select.current_index != 5) {
+            nxtBtn.SetActive(true);
+        }
         transform.GetChild(3).gameObject.SetActive(true);
         transform.GetChild(4).gameObject.SetActive(true);
         transform.GetChild(8).GetChild(3).gameObject.SetActive(false);
