@@ -100,7 +100,9 @@ public static partial class Scenes
         At("start_position_head_car", train.transform, 0f);
         At("start_position_car", train.transform, -20f);
         Transform radar = At("trainFrontRadar", train.transform, 7.773f).transform;
-        GameObject clock = At("time", train.transform, 12f, 2f, 0f);
+        // the clock stands ahead of every radar position that goToLine sets, and beside the track's
+        // line so that it stays ahead in x through the S-bend; time resets the trip time once the radar is past it
+        GameObject clock = At("time", train.transform, 12f, 2f, 1f);
         clock.AddComponent<TextMesh>();
         time timeScript = clock.AddComponent<time>();
         timeScript.frontRadar = radar;

@@ -50,6 +50,7 @@ public class LineTests
         Transform train = GameObject.Find("start_position_head").transform;
         Line.Until(() => train.position.z < 0f && train.right.x > 0.999f && train.position.x > GameObject.Find("wayPointsTurnLeft_10").transform.position.x + 30f, 400);
         Assert.Equal(15.61f - 524.89f, train.position.z, 1);
+        Assert.True(Game.Get<time>("time").minutes >= 1);
     }
 
     [Fact]
