@@ -16,7 +16,12 @@ public static class Commands
         switch (words[0])
         {
             case "wait":
-                int frames = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / Time.deltaTime);
+                if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+                {
+                    output.WriteLine("usage: wait S");
+                    break;
+                }
+                int frames = (int)Math.Round(seconds / Time.deltaTime);
                 for (int i = 0; i < frames && !Application.quitRequested; i++)
                     SceneManager.RunFrame();
                 break;
@@ -47,10 +52,16 @@ public static class Commands
                 }
                 break;
             case "slide":
-                string[] nameAndValue = arg.Split(' ');
-                GameObject slid = Find(nameAndValue[0], output);
-                if (slid != null)
-                    slid.GetComponent<Slider>().value = float.Parse(nameAndValue[1], CultureInfo.InvariantCulture);
+                string[] nameAndValue = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                GameObject slid = Find(nameAndValue.Length > 0 ? nameAndValue[0] : "", output);
+                if (slid == null)
+                    break;
+                if (nameAndValue.Length != 2 || !float.TryParse(nameAndValue[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float value))
+                    output.WriteLine("usage: slide NAME V");
+                else if (slid.GetComponent<Slider>() == null)
+                    output.WriteLine(nameAndValue[0] + " has no slider");
+                else
+                    slid.GetComponent<Slider>().value = value;
                 break;
             case "show":
                 Show(output);

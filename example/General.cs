@@ -197,7 +197,7 @@ public static partial class Scenes
         for (int i = 0; i < 10; i++)
         {
             float a = i / 9f * System.MathF.PI / 2f;
-            float z = exitZ + radius - radius * System.MathF.Sin(a) - (i == 9 ? 5f : 0f);
+            float z = exitZ + radius - radius * System.MathF.Sin(a);
             left[i] = At("wayPointsTurnLeft_" + i, tt, -50f + radius * (1f - System.MathF.Cos(a)), 0f, z).transform;
             left[i].localRotation = Quaternion.Euler(0f, 90f - a * 180f / System.MathF.PI, 0f);
         }

@@ -192,7 +192,7 @@ public class stop_ctrl_and_ppl : MonoBehaviour
                 if (counter >= 1.5)
                 {
 
-                    randomSelect = Random.Range(0, 7);
+                    randomSelect = Random.Range(0, 8);
                     plusOrMinus = Random.Range(0, 3);
                     //выход и вход пассажиров
                     if (!pipl_station[randomSelect].activeSelf)

@@ -56,31 +56,32 @@ public class time : MonoBehaviour {
 				_s = seconds.ToString();
 			}
 
-			if (System.DateTime.Now.Hour < 10)
+			System.DateTime now = System.DateTime.Now;
+			if (now.Hour < 10)
 			{
-				h = "0" + System.DateTime.Now.Hour.ToString();
+				h = "0" + now.Hour.ToString();
 			}
 			else
 			{
-				h = System.DateTime.Now.Hour.ToString();
+				h = now.Hour.ToString();
 			}
 
-			if (System.DateTime.Now.Minute < 10)
+			if (now.Minute < 10)
 			{
-				m = "0" + System.DateTime.Now.Minute.ToString();
+				m = "0" + now.Minute.ToString();
 			}
 			else
 			{
-				m = System.DateTime.Now.Minute.ToString();
+				m = now.Minute.ToString();
 			}
 
-			if (System.DateTime.Now.Second < 10)
+			if (now.Second < 10)
 			{
-				s = "0" + System.DateTime.Now.Second.ToString();
+				s = "0" + now.Second.ToString();
 			}
 			else
 			{
-				s = System.DateTime.Now.Second.ToString();
+				s = now.Second.ToString();
 			}
 
 			currentTime = h + ':' + m + ':' + s;

@@ -314,11 +314,11 @@ public class way_builder : MonoBehaviour {
 		tunnelTurnSize=tunnelTurnRend.bounds.size.x/2;
 
 
-		stationRend.materials[25].mainTexture=platformTexture[Random.Range(0,3)];
-		stationRend.materials[26].mainTexture=wallTexture[Random.Range(0,10)];
-		stationRend.materials[6].mainTexture=wallTexture[Random.Range(0,10)];
-		wall.transform.GetComponent<Renderer>().materials[0].mainTexture=wallTexture[Random.Range(0,10)];
-		columnMaterial.mainTexture=wallTexture[Random.Range(0,10)];
+		stationRend.materials[25].mainTexture=platformTexture[Random.Range(0,4)];
+		stationRend.materials[26].mainTexture=wallTexture[Random.Range(0,11)];
+		stationRend.materials[6].mainTexture=wallTexture[Random.Range(0,11)];
+		wall.transform.GetComponent<Renderer>().materials[0].mainTexture=wallTexture[Random.Range(0,11)];
+		columnMaterial.mainTexture=wallTexture[Random.Range(0,11)];
 		headerMaterial.mainTexture=headerTexture[Random.Range(0,2)];
 
 
@@ -442,19 +442,19 @@ public class way_builder : MonoBehaviour {
 				clearToCalculateStation = false;
 				clearToCalculate = true;
 
-				stationRend.materials[25].mainTexture=platformTexture[Random.Range(0,3)];
-				stationRend.materials[26].mainTexture=wallTexture[Random.Range(0,10)];
-				stationRend.materials[6].mainTexture=wallTexture[Random.Range(0,10)];
+				stationRend.materials[25].mainTexture=platformTexture[Random.Range(0,4)];
+				stationRend.materials[26].mainTexture=wallTexture[Random.Range(0,11)];
+				stationRend.materials[6].mainTexture=wallTexture[Random.Range(0,11)];
 
-				colonna.transform.GetComponent<Renderer>().materials[0].mainTexture=wallTexture[Random.Range(0,10)];
-				wall.transform.GetComponent<Renderer>().materials[0].mainTexture=wallTexture[Random.Range(0,10)];
+				colonna.transform.GetComponent<Renderer>().materials[0].mainTexture=wallTexture[Random.Range(0,11)];
+				wall.transform.GetComponent<Renderer>().materials[0].mainTexture=wallTexture[Random.Range(0,11)];
 				header_lite.transform.GetComponent<Renderer>().materials[0].mainTexture=headerTexture[Random.Range(0,2)];
 				header_full.transform.GetComponent<Renderer>().materials[0].mainTexture=header_lite.transform.GetComponent<Renderer>().materials[0].mainTexture;
 
 				random_selector=Random.Range(0,6);
 				for(int a=0;a<=4;a++){
-					pplSelectorF=Random.Range(0,4);
-					pplSelectorS=Random.Range(0,4);
+					pplSelectorF=Random.Range(0,5);
+					pplSelectorS=Random.Range(0,5);
 
 					lastPplPosition=standingPpl[pplSelectorF].position;
 
@@ -512,9 +512,9 @@ public class way_builder : MonoBehaviour {
 				station.position=new Vector3(service,station.position.y,tunnelWithTurn.position.z-254.87f);
 				clearToCalculateStation = false;
 				clearToCalculate = true;
-				stationRend.materials[25].mainTexture=platformTexture[Random.Range(0,3)];
-				stationRend.materials[26].mainTexture=wallTexture[Random.Range(0,10)];
-				stationRend.materials[6].mainTexture=wallTexture[Random.Range(0,10)];
+				stationRend.materials[25].mainTexture=platformTexture[Random.Range(0,4)];
+				stationRend.materials[26].mainTexture=wallTexture[Random.Range(0,11)];
+				stationRend.materials[6].mainTexture=wallTexture[Random.Range(0,11)];
 			}
 		}
 	}

@@ -16,6 +16,7 @@ public class CabTests
         PlayerPrefs.SetInt("simpleGraphics", 1);
         Line.StartUp();
         Line.StopAt(679f);
+        Line.Controller("T3");
         string shown = Game.Run("click doorsButton", "show");
         Assert.Contains("animator door03 drs_opn", shown);
         Assert.Contains("animator door08 drs_opn", shown);
@@ -26,6 +27,7 @@ public class CabTests
         shown = Game.Run("wait 13", "click doorsButton", "show");
         Assert.Contains("animator door03 drs_cls", shown);
         Assert.True(Game.Get<Button>("controllerUp").interactable);
+        Assert.False(Game.Get<Button>("controllerDown").interactable);
         Assert.Equal("Controller", Line.Text("controllerHeading"));
 
         Game.Run("click cabLightButton");
@@ -63,8 +65,12 @@ public class CabTests
         Assert.Null(GameObject.Find("controller_bg"));
         Game.Run("click trainCabCameraButton");
         Assert.NotNull(GameObject.Find("cab_cam_717"));
+        Assert.Null(GameObject.Find("stationCamera"));
         Assert.NotNull(GameObject.Find("controller_bg"));
         Assert.Equal(new Color32(0, 149, 255, 255), (Color32)Game.Get<Text>("trainCabCameraButtonIndicator").color);
+        Game.Run("click stationCameraButton", "click trainSalonCameraButton");
+        Assert.Null(GameObject.Find("stationCamera"));
+        Game.Run("click trainCabCameraButton");
 
         Game.Run("click camSetup", "slide sliderObj 0.3");
         Assert.Equal(1, Game.Get<camera_position>("camSetup").essent);

@@ -22,33 +22,40 @@ public class ComponentTests
         end.position = new Vector3(30, 0, 30);
         turning.wayPointStart = start;
         turning.wayPointEnd = end;
+        turning.transform.position = new Vector3(-0.3f, 0, 0);
         SceneManager.RunFrame();
-        turning.transform.position = new Vector3(0.5f, 0, 0);
-        SceneManager.RunFrame();
-        Assert.Equal(0f, turning.transform.rotation.y);
-        turning.transform.position = new Vector3(1.5f, 0, 0);
-        SceneManager.RunFrame();
-        Quaternion expected = Quaternion.Euler(0, 1.5f, 0);
+        foreach (float x in new[] { 0.2f, 0.7f, 1.3f, 2.4f })
+        {
+            turning.transform.position = new Vector3(x, 0, 0);
+            SceneManager.RunFrame();
+            if (x == 0.7f)
+                Assert.Equal(0f, turning.transform.rotation.y);
+        }
+        Quaternion expected = Quaternion.Euler(0, 3f, 0);
         Assert.Equal(expected.y, turning.transform.rotation.y, 5);
+        Assert.Equal(0f, turning.transform.rotation.x, 5);
+        Assert.Equal(0f, turning.transform.rotation.z, 5);
     }
 
     [Fact]
-    public void RotationPointSetsEachCarsRotationWhenTheCarIsAtThePoint()
+    public void RotationPointSetsEachCarsRotationToItsOwnWhenTheCarPassesThePoint()
     {
         rotation_point point = Place<rotation_point>(out Transform first, out Transform second);
         point.transform.position = new Vector3(5, 0, 0);
         point.transform.rotation = Quaternion.Euler(0, 90, 0);
-        first.position = new Vector3(5, 0, 0);
+        first.position = new Vector3(4.8f, 0, 0);
         second.position = new Vector3(-15, 0, 0);
         point.firstCar = first;
         point.secondCar = second;
         SceneManager.RunFrame();
-        Quaternion set = Quaternion.Euler(point.transform.rotation.x, point.transform.rotation.y, point.transform.rotation.z);
-        Assert.Equal(set.y, first.rotation.y, 5);
-        Assert.Equal(0f, second.rotation.y);
-        second.position = new Vector3(5, 0, 0);
+        Assert.Equal(0f, first.rotation.y);
+        first.position = new Vector3(5.3f, 0, 0);
         SceneManager.RunFrame();
-        Assert.Equal(set.y, second.rotation.y, 5);
+        Assert.Equal(point.transform.rotation.y, first.rotation.y, 5);
+        Assert.Equal(0f, second.rotation.y);
+        second.position = new Vector3(5.4f, 0, 0);
+        SceneManager.RunFrame();
+        Assert.Equal(point.transform.rotation.y, second.rotation.y, 5);
     }
 
     [Fact]

@@ -48,8 +48,14 @@ public class LineTests
         // route 1 turns after its third station: the S-bend takes the train 524.89 m down in z, heading +x again
         Line.Controller("X3");
         Transform train = GameObject.Find("start_position_head").transform;
-        Line.Until(() => train.position.z < 0f && train.right.x > 0.999f && train.position.x > GameObject.Find("wayPointsTurnLeft_10").transform.position.x + 30f, 400);
+        float lowest = 0f;
+        Line.Until(() =>
+        {
+            lowest = System.Math.Min(lowest, train.position.z);
+            return train.position.z < 0f && train.right.x > 0.999f && train.position.x > GameObject.Find("wayPointsTurnLeft_10").transform.position.x + 30f;
+        }, 400);
         Assert.Equal(15.61f - 524.89f, train.position.z, 1);
+        Assert.True(lowest > 15.61f - 524.89f - 0.1f);
         Assert.True(Game.Get<time>("time").minutes >= 1);
     }
 

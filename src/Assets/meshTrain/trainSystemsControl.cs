@@ -309,8 +309,8 @@ public class trainSystemsControl : MonoBehaviour {
 			LeftDoorsAnimator.Play ("drs_cls");
 			RightDoorsAnimator.Play ("drs_cls");
 			doorsButtonIndicator.color = new Color32 (255, 0, 0, byte.MaxValue);
-			controllerDown.interactable = true;
-			controllerUp.interactable = true;
+			controllerDown.interactable = controllerValInt != 0;
+			controllerUp.interactable = controllerValInt != 6;
 			if (PlayerPrefs.GetString ("currentLang") != "eng")
 				controllerHeading.text = "Контроллер";
 			else
@@ -375,6 +375,7 @@ public class trainSystemsControl : MonoBehaviour {
 			tr_ctrl.canSearchCam = true; 
 			trainSalonCamera.SetActive (false);
 			trainCabCamera.SetActive (true);
+			stationCamera.SetActive (false);
 			trainCabCameraButtonIndicator.color = new Color32 (0, 149, 255, byte.MaxValue);
 			trainSalonCameraButtonIndicator.color = new Color32 (139, 139, 139, byte.MaxValue);
 			stationCameraButtonIndicator.color = new Color32 (139, 139, 139, byte.MaxValue);
@@ -385,6 +386,7 @@ public class trainSystemsControl : MonoBehaviour {
 			tr_ctrl.canSearchCam = false;
 			trainSalonCamera.SetActive (true);
 			trainCabCamera.SetActive (false);
+			stationCamera.SetActive (false);
 			trainCabCameraButtonIndicator.color = new Color32 (139, 139, 139, byte.MaxValue);
 			trainSalonCameraButtonIndicator.color = new Color32 (0, 149, 255, byte.MaxValue);
 			stationCameraButtonIndicator.color = new Color32 (139, 139, 139, byte.MaxValue);

@@ -46,7 +46,7 @@ public class light_effects : MonoBehaviour {
 				canAproveEffects = false;
 			}
 
-			if (frontRadar.position.x >= lightPoints [count].x && count != 8) {
+			else if (frontRadar.position.x >= lightPoints [count].x && count != 8) {
 				count = count + 1;
 				lightEffect.position = lightPoints [count];
 			}

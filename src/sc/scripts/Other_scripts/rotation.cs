@@ -11,21 +11,22 @@ public class rotation : MonoBehaviour {
 	private float trainWay;
 
 	private float currentTrainPos;
+	private float lastPosX;
 
 	int calcPos;
 
 	void Start () 
 	{
-
+		lastPosX = transform.position.x;
 	}
 
 	void goOneDgr()
 	{
 		transform.Rotate
 			(
-			transform.rotation.x,
-			transform.rotation.y + factRotation,
-			transform.rotation.z
+			0,
+			factRotation,
+			0
 			);
 		currentTrainPos = Mathf.Abs (transform.position.x) + Mathf.Abs (transform.position.z);
 	}
@@ -39,7 +40,7 @@ public class rotation : MonoBehaviour {
 
 	void Update () 
 	{
-		if (transform.position.x == wayPointStart.position.x)
+		if ((wayPointStart.position.x - transform.position.x) * (wayPointStart.position.x - lastPosX) <= 0)
 		{
 			calculatePoints();
 			currentTrainPos = Mathf.Abs (transform.position.x) + Mathf.Abs (transform.position.z);
@@ -51,5 +52,6 @@ public class rotation : MonoBehaviour {
 		{
 			goOneDgr();
 		}
+		lastPosX = transform.position.x;
 	}
 }

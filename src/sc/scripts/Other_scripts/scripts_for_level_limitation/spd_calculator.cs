@@ -53,7 +53,7 @@ public class spd_calculator : MonoBehaviour {
 		cabTextSecond.text = calculatedWay.ToString ("F0");
 		cabTextThird.text = calculatedWay.ToString ("F0");
 
-		if (calculatedWay <= 10f)
+		if (calculatedWay < 9.5f)
 		{
 			cabText.text = "0" + cabText.text;
 			cabTextSecond.text = "0" + cabTextSecond.text;
