@@ -167,18 +167,18 @@ public class menu : MonoBehaviour {
 		exitFromAbout.onClick.AddListener (exitFromAboutClick);
 	}
 
-	private void OnSliderChange(float a) {
+	private void OnSliderChange(float value) {
 		qualityTextsBold [previousPos].fontStyle = FontStyle.Normal;
-		previousPos = (int)a;
-		qualityTextsBold [(int)a].fontStyle = FontStyle.Bold;
+		previousPos = (int)value;
+		qualityTextsBold [(int)value].fontStyle = FontStyle.Bold;
 	}
 
 	private void QualBtnClick () {
 		state = "lima";
 		cancelButtonClick ();
-		ColorBlock hhh = qualButton.GetComponent<Button> ().colors;
-		hhh.normalColor = new Color32 (0, 86, 255, 255);
-		qualButton.GetComponent<Button> ().colors = hhh;
+		ColorBlock colors = qualButton.GetComponent<Button> ().colors;
+		colors.normalColor = new Color32 (0, 86, 255, 255);
+		qualButton.GetComponent<Button> ().colors = colors;
 		canShowBg = true;
 		transform.GetChild (2).GetChild (0).gameObject.SetActive(true);
 		transform.GetChild (2).GetChild (1).gameObject.SetActive(true);
@@ -187,29 +187,29 @@ public class menu : MonoBehaviour {
 	}
 
 	private void cancelButtonClick () {
-		ColorBlock hhh;
+		ColorBlock colors;
 		if (aboutBg.activeSelf) {
 			Debug.LogError ("clear");
 			aboutBg.SetActive (false);
-			hhh = aboutButton.GetComponent<Button> ().colors;
-			hhh.normalColor = new Color32 (3, 161, 255, 255);
-			aboutButton.GetComponent<Button> ().colors = hhh;
+			colors = aboutButton.GetComponent<Button> ().colors;
+			colors.normalColor = new Color32 (3, 161, 255, 255);
+			aboutButton.GetComponent<Button> ().colors = colors;
 		}
 
 		mainAudio.PlayOneShot (mainAudio.clip);
-		GameObject gyjs = newGameButton;
+		GameObject targetButton = newGameButton;
 
 		if (cancelButtonTarget == "quality") {
 			transform.GetChild (2).GetChild (0).gameObject.SetActive(false);
-			gyjs = qualButton;
+			targetButton = qualButton;
 		} if (cancelButtonTarget == "gameStart") {
 			transform.GetChild (2).GetChild (2).gameObject.SetActive(false);
-			gyjs = newGameButton;
+			targetButton = newGameButton;
 		}
 
-		hhh = gyjs.GetComponent<Button> ().colors;
-		hhh.normalColor = new Color32 (3, 161, 255, 255);
-		gyjs.GetComponent<Button> ().colors = hhh;
+		colors = targetButton.GetComponent<Button> ().colors;
+		colors.normalColor = new Color32 (3, 161, 255, 255);
+		targetButton.GetComponent<Button> ().colors = colors;
 		transform.GetChild (2).GetChild (1).gameObject.SetActive(false); 
 
 		if (state != "lima") {
@@ -261,9 +261,9 @@ public class menu : MonoBehaviour {
 		cancelButtonTarget = "gameStart";
 
 		if (PlayerPrefs.HasKey("openedCamp") && PlayerPrefs.GetInt("openedCamp") == 1) {
-			ColorBlock hhh = newGameButton.GetComponent<Button>().colors;
-			hhh.normalColor = new Color32(0, 86, 255, 255);
-			newGameButton.GetComponent<Button>().colors = hhh;
+			ColorBlock colors = newGameButton.GetComponent<Button>().colors;
+			colors.normalColor = new Color32(0, 86, 255, 255);
+			newGameButton.GetComponent<Button>().colors = colors;
 			canShowBg = true;
 			transform.GetChild(2).GetChild(1).gameObject.SetActive(true);
 			transform.GetChild(2).GetChild(2).gameObject.SetActive(true);
@@ -294,7 +294,7 @@ public class menu : MonoBehaviour {
 
 		if (!loadOnce) {
 			if (Screen.width >= 800) {
-				progressBar.sizeDelta = new Vector2 ((float)Screen.width, 11.85f);
+				progressBar.sizeDelta = new Vector2 (Screen.width, 11.85f);
 			}
 			progressBar.position = new Vector3 (0 - Screen.width, progressBar.position.y, progressBar.position.z);
 			loadOnce = true;
@@ -341,9 +341,9 @@ public class menu : MonoBehaviour {
 
 	private void aboutButtonClick () {
 		mainAudio.PlayOneShot (mainAudio.clip);
-		ColorBlock hhh = aboutButton.GetComponent<Button> ().colors;
-		hhh.normalColor = new Color32 (0, 86, 255, 255);
-		aboutButton.GetComponent<Button> ().colors = hhh;
+		ColorBlock colors = aboutButton.GetComponent<Button> ().colors;
+		colors.normalColor = new Color32 (0, 86, 255, 255);
+		aboutButton.GetComponent<Button> ().colors = colors;
 		cancelButtonClick ();
 		aboutBg.SetActive (true);
 	}
@@ -351,9 +351,9 @@ public class menu : MonoBehaviour {
 	private void exitFromAboutClick () {
 		mainAudio.PlayOneShot (mainAudio.clip);
 		aboutBg.SetActive (false);
-		ColorBlock hhh = aboutButton.GetComponent<Button> ().colors;
-		hhh.normalColor = new Color32 (3, 161, 255, 255);
-		aboutButton.GetComponent<Button> ().colors = hhh;
+		ColorBlock colors = aboutButton.GetComponent<Button> ().colors;
+		colors.normalColor = new Color32 (3, 161, 255, 255);
+		aboutButton.GetComponent<Button> ().colors = colors;
 	}
 
 	// Update is called once per frame
