@@ -30,10 +30,10 @@ public class light_and_sound_station : MonoBehaviour
 
     Color fullColor;
     Color mainColor;
-    Color a, b, c;
+    Color darkColor, warmLightColor, whiteLightColor;
 
-    float specialFloatStr;
-    float specialFloatTurn;
+    float strLightLevel;
+    float turnLightLevel;
 
     float calculateColor;
     float calculateVolum;
@@ -47,9 +47,9 @@ public class light_and_sound_station : MonoBehaviour
 
         colorShine = 0;
 
-        a = new Color(0, 0, 0);
-        b = new Color(0.704f, 0.704f, 0.3209412f);
-        c = new Color(1, 1, 1);
+        darkColor = new Color(0, 0, 0);
+        warmLightColor = new Color(0.704f, 0.704f, 0.3209412f);
+        whiteLightColor = new Color(1, 1, 1);
     }
 
     // Update is called once per frame
@@ -63,10 +63,10 @@ public class light_and_sound_station : MonoBehaviour
         {
             if (frontTrainRadar.position.x <= tunnelStrFirstLightOut.position.x)
             {
-                if (specialFloatStr <= 1)
+                if (strLightLevel <= 1)
                 {
-                    specialFloatStr += 0.3f * trCtrlScript.expFloat * Time.deltaTime;
-                    mainColor = Color.Lerp(a, c, specialFloatStr);
+                    strLightLevel += 0.3f * trCtrlScript.expFloat * Time.deltaTime;
+                    mainColor = Color.Lerp(darkColor, whiteLightColor, strLightLevel);
 
                     if(canRendering)
                     {
@@ -80,10 +80,10 @@ public class light_and_sound_station : MonoBehaviour
         {
             if (frontTrainRadar.position.x <= tunnelStrSecondLightIn.position.x)
             {
-                if (specialFloatStr >= 0)
+                if (strLightLevel >= 0)
                 {
-                    specialFloatStr -= 0.3f * trCtrlScript.expFloat * Time.deltaTime;
-                    mainColor = Color.Lerp(a, c, specialFloatStr);
+                    strLightLevel -= 0.3f * trCtrlScript.expFloat * Time.deltaTime;
+                    mainColor = Color.Lerp(darkColor, whiteLightColor, strLightLevel);
 
                     if (canRendering)
                     {
@@ -97,10 +97,10 @@ public class light_and_sound_station : MonoBehaviour
         {
             if (frontTrainRadar.position.x <= tunnelStrSecondLightOut.position.x)
             {
-                if (specialFloatStr <= 1)
+                if (strLightLevel <= 1)
                 {
-                    specialFloatStr += 0.3f * trCtrlScript.expFloat * Time.deltaTime;
-                    mainColor = Color.Lerp(a, c, specialFloatStr);
+                    strLightLevel += 0.3f * trCtrlScript.expFloat * Time.deltaTime;
+                    mainColor = Color.Lerp(darkColor, whiteLightColor, strLightLevel);
 
                     if (canRendering)
                     {
@@ -112,10 +112,10 @@ public class light_and_sound_station : MonoBehaviour
 
         if (frontTrainRadar.position.x >= tunnelStrSecondLightOut.position.x)
         {
-            if (specialFloatStr >= 0)
+            if (strLightLevel >= 0)
             {
-                specialFloatStr -= 0.5f * trCtrlScript.expFloat * Time.deltaTime;
-                mainColor = Color.Lerp(a, c, specialFloatStr);
+                strLightLevel -= 0.5f * trCtrlScript.expFloat * Time.deltaTime;
+                mainColor = Color.Lerp(darkColor, whiteLightColor, strLightLevel);
 
                 if (canRendering)
                 {
@@ -130,10 +130,10 @@ public class light_and_sound_station : MonoBehaviour
         {
             if (frontTrainRadar.position.x <= tunnelTurnLightOut.position.x)
             {
-                if (specialFloatTurn <= 1)
+                if (turnLightLevel <= 1)
                 {
-                    specialFloatTurn += 0.3f * trCtrlScript.expFloat * Time.deltaTime;
-                    mainColor = Color.Lerp(a, b, specialFloatTurn);
+                    turnLightLevel += 0.3f * trCtrlScript.expFloat * Time.deltaTime;
+                    mainColor = Color.Lerp(darkColor, warmLightColor, turnLightLevel);
 
                     if (canRendering)
                     {
@@ -145,10 +145,10 @@ public class light_and_sound_station : MonoBehaviour
 
         if (frontTrainRadar.position.x >= tunnelTurnLightOut.position.x)
         {
-            if (specialFloatTurn >= 0)
+            if (turnLightLevel >= 0)
             {
-                specialFloatTurn -= 0.3f * trCtrlScript.expFloat * Time.deltaTime;
-                mainColor = Color.Lerp(a, b, specialFloatTurn);
+                turnLightLevel -= 0.3f * trCtrlScript.expFloat * Time.deltaTime;
+                mainColor = Color.Lerp(darkColor, warmLightColor, turnLightLevel);
 
                 if (canRendering)
                 {
@@ -163,7 +163,7 @@ public class light_and_sound_station : MonoBehaviour
         {
             if (frontTrainRadar.position.x <= oborotFLightOut.position.x)
             {
-                mainColor = new Color(0.704f, 0.704f, 0.3209412f);
+                mainColor = warmLightColor;
 
                 if (canRendering)
                 {
@@ -178,7 +178,7 @@ public class light_and_sound_station : MonoBehaviour
                     if (colorShine <= 1)
                     {
                         colorShine += 0.1f * trCtrlScript.expFloat * Time.deltaTime;
-                        mainColor = Color.Lerp(b, a, colorShine);
+                        mainColor = Color.Lerp(warmLightColor, darkColor, colorShine);
 
                         if (canRendering)
                         {
@@ -195,7 +195,7 @@ public class light_and_sound_station : MonoBehaviour
                     if (colorShine >= 0)
                     {
                         colorShine -= 0.2f * trCtrlScript.expFloat * Time.deltaTime;
-                        mainColor = Color.Lerp(b, a, colorShine);
+                        mainColor = Color.Lerp(warmLightColor, darkColor, colorShine);
 
                         if (canRendering)
                         {
@@ -210,7 +210,7 @@ public class light_and_sound_station : MonoBehaviour
                 if (colorShine <= 1)
                 {
                     colorShine += 0.2f * trCtrlScript.expFloat * Time.deltaTime;
-                    mainColor = Color.Lerp(b, a, colorShine);
+                    mainColor = Color.Lerp(warmLightColor, darkColor, colorShine);
 
                     if (canRendering)
                     {
