@@ -71,19 +71,19 @@ public class trainSystemsControl : MonoBehaviour {
 	private Color Perm;
 
 	void Start () {
-		firsterColors [0] = tunnelStr.transform.GetComponent<Renderer> ().materials [0].color;
-		firsterColors [1] = tunnelStr.transform.GetComponent<Renderer> ().materials [1].color;
-		firsterColors [2] = tunnelStr.transform.GetComponent<Renderer> ().materials [2].color;
-		firsterColors [3] = tunnelStr.transform.GetComponent<Renderer> ().materials [3].color;
-		firsterColors [4] = tunnelStr.transform.GetComponent<Renderer> ().materials [4].color;
-		firsterColors [5] = tunnelStr.transform.GetComponent<Renderer> ().materials [5].color;
+		tunnelStrColors [0] = tunnelStr.transform.GetComponent<Renderer> ().materials [0].color;
+		tunnelStrColors [1] = tunnelStr.transform.GetComponent<Renderer> ().materials [1].color;
+		tunnelStrColors [2] = tunnelStr.transform.GetComponent<Renderer> ().materials [2].color;
+		tunnelStrColors [3] = tunnelStr.transform.GetComponent<Renderer> ().materials [3].color;
+		tunnelStrColors [4] = tunnelStr.transform.GetComponent<Renderer> ().materials [4].color;
+		tunnelStrColors [5] = tunnelStr.transform.GetComponent<Renderer> ().materials [5].color;
 
-		seconderColors [0] = tunnelTurn.transform.GetComponent<Renderer> ().materials [0].color;
-		seconderColors [1] = tunnelTurn.transform.GetComponent<Renderer> ().materials [1].color;
-		seconderColors [2] = tunnelTurn.transform.GetComponent<Renderer> ().materials [2].color;
-		seconderColors [3] = tunnelTurn.transform.GetComponent<Renderer> ().materials [4].color;
-		seconderColors [4] = tunnelTurn.transform.GetComponent<Renderer> ().materials [8].color;
-		seconderColors [5] = tunnelTurn.transform.GetComponent<Renderer> ().materials [9].color;
+		tunnelTurnColors [0] = tunnelTurn.transform.GetComponent<Renderer> ().materials [0].color;
+		tunnelTurnColors [1] = tunnelTurn.transform.GetComponent<Renderer> ().materials [1].color;
+		tunnelTurnColors [2] = tunnelTurn.transform.GetComponent<Renderer> ().materials [2].color;
+		tunnelTurnColors [3] = tunnelTurn.transform.GetComponent<Renderer> ().materials [4].color;
+		tunnelTurnColors [4] = tunnelTurn.transform.GetComponent<Renderer> ().materials [8].color;
+		tunnelTurnColors [5] = tunnelTurn.transform.GetComponent<Renderer> ().materials [9].color;
 		cameraButtonClicked = "cabCam";
 
 		currentTrain = Control_angar.currentTrain;
@@ -129,8 +129,8 @@ public class trainSystemsControl : MonoBehaviour {
 			cabLight = GameObject.Find ("718").transform.Find ("cab_light").GetComponent<Light> ();
 		
 		audioUnit.PlayOneShot (anyChangeAudio);
-		if (cabLight.enabled == false) { cabLight.enabled = true; cabLightButtonIndicator.color = new Color32 (0, byte.MaxValue, 33, byte.MaxValue); } 
-		else { cabLight.enabled = false; cabLightButtonIndicator.color = new Color32 (139, 139, 139, byte.MaxValue); }
+		if (cabLight.enabled == false) { cabLight.enabled = true; cabLightButtonIndicator.color = new Color32 (0, 255, 33, 255); } 
+		else { cabLight.enabled = false; cabLightButtonIndicator.color = new Color32 (139, 139, 139, 255); }
 	}
 
 	private void headLightFunction(){
@@ -169,7 +169,7 @@ public class trainSystemsControl : MonoBehaviour {
 		if (headLight.enabled == true) {
 			headLight.enabled = false;
 			headLightTextureObj.SetActive (false);
-			headLightButtonIndicator.color = new Color32 (139, 139, 139, byte.MaxValue);
+			headLightButtonIndicator.color = new Color32 (139, 139, 139, 255);
 			if (PlayerPrefs.HasKey ("simpleGraphics") && PlayerPrefs.GetInt ("simpleGraphics") == 1) {
 				tunnelStr.transform.GetComponent<Renderer> ().materials [0].SetTexture ("_LightMap", null);
 				tunnelStr.transform.GetComponent<Renderer> ().materials [1].SetTexture ("_LightMap", null);
@@ -187,7 +187,7 @@ public class trainSystemsControl : MonoBehaviour {
 		} else {
 			headLight.enabled = true;
 			headLightTextureObj.SetActive (true);
-			headLightButtonIndicator.color = new Color32 (0, byte.MaxValue, 33, byte.MaxValue);
+			headLightButtonIndicator.color = new Color32 (0, 255, 33, 255);
 			if (PlayerPrefs.HasKey ("simpleGraphics") && PlayerPrefs.GetInt ("simpleGraphics") == 1) {
 				headLight.intensity = 0.4f;
 				tunnelStr.transform.GetComponent<Renderer> ().materials [0].shader = Shader.Find("Legacy Shaders/Lightmapped/Diffuse");
@@ -216,18 +216,18 @@ public class trainSystemsControl : MonoBehaviour {
 				tunnelStr.transform.GetComponent<Renderer> ().materials [2].SetTexture ("_LightMap", lightMap);
 				tunnelStr.transform.GetComponent<Renderer> ().materials [4].SetTexture ("_LightMap", lightMap);
 				tunnelStr.transform.GetComponent<Renderer> ().materials [5].SetTexture ("_LightMap", lightMap);
-				tunnelStr.transform.GetComponent<Renderer> ().materials [0].color = firsterColors[0];
-				tunnelStr.transform.GetComponent<Renderer> ().materials [1].color = firsterColors[1];
-				tunnelStr.transform.GetComponent<Renderer> ().materials [2].color = firsterColors[2];
-				tunnelStr.transform.GetComponent<Renderer> ().materials [3].color = firsterColors[3];
-				tunnelStr.transform.GetComponent<Renderer> ().materials [4].color = firsterColors[4];
-				tunnelStr.transform.GetComponent<Renderer> ().materials [5].color = firsterColors[5];
-				tunnelTurn.transform.GetComponent<Renderer> ().materials [0].color = seconderColors[0];
-				tunnelTurn.transform.GetComponent<Renderer> ().materials [1].color = seconderColors[1];
-				tunnelTurn.transform.GetComponent<Renderer> ().materials [2].color = seconderColors[2];
-				tunnelTurn.transform.GetComponent<Renderer> ().materials [4].color = seconderColors[3];
-				tunnelTurn.transform.GetComponent<Renderer> ().materials [8].color = seconderColors[4];
-				tunnelTurn.transform.GetComponent<Renderer> ().materials [9].color = seconderColors[5];
+				tunnelStr.transform.GetComponent<Renderer> ().materials [0].color = tunnelStrColors[0];
+				tunnelStr.transform.GetComponent<Renderer> ().materials [1].color = tunnelStrColors[1];
+				tunnelStr.transform.GetComponent<Renderer> ().materials [2].color = tunnelStrColors[2];
+				tunnelStr.transform.GetComponent<Renderer> ().materials [3].color = tunnelStrColors[3];
+				tunnelStr.transform.GetComponent<Renderer> ().materials [4].color = tunnelStrColors[4];
+				tunnelStr.transform.GetComponent<Renderer> ().materials [5].color = tunnelStrColors[5];
+				tunnelTurn.transform.GetComponent<Renderer> ().materials [0].color = tunnelTurnColors[0];
+				tunnelTurn.transform.GetComponent<Renderer> ().materials [1].color = tunnelTurnColors[1];
+				tunnelTurn.transform.GetComponent<Renderer> ().materials [2].color = tunnelTurnColors[2];
+				tunnelTurn.transform.GetComponent<Renderer> ().materials [4].color = tunnelTurnColors[3];
+				tunnelTurn.transform.GetComponent<Renderer> ().materials [8].color = tunnelTurnColors[4];
+				tunnelTurn.transform.GetComponent<Renderer> ().materials [9].color = tunnelTurnColors[5];
 			}
 		}
 	}
@@ -280,7 +280,7 @@ public class trainSystemsControl : MonoBehaviour {
 
 			LeftDoorsAnimator.Play ("drs_opn");
 			RightDoorsAnimator.Play ("drs_opn");
-			doorsButtonIndicator.color = new Color32 (0, byte.MaxValue, 33, byte.MaxValue);
+			doorsButtonIndicator.color = new Color32 (0, 255, 33, 255);
 			doorsButton.GetComponent<Button> ().interactable = false;
 			controllerDown.interactable = false;
 			controllerUp.interactable = false;
@@ -308,7 +308,7 @@ public class trainSystemsControl : MonoBehaviour {
 			
 			LeftDoorsAnimator.Play ("drs_cls");
 			RightDoorsAnimator.Play ("drs_cls");
-			doorsButtonIndicator.color = new Color32 (255, 0, 0, byte.MaxValue);
+			doorsButtonIndicator.color = new Color32 (255, 0, 0, 255);
 			controllerDown.interactable = controllerValInt != 0;
 			controllerUp.interactable = controllerValInt != 6;
 			if (PlayerPrefs.GetString ("currentLang") != "eng")
@@ -329,7 +329,7 @@ public class trainSystemsControl : MonoBehaviour {
 	private void salonCamButtonClick(){
 		light_st_script.canRendering = false;
 		light_st_script.canSetMainColor = false;
-		RenderSettings.ambientLight = new Color (255 / 255.0f, 255 / 255.0f, 255 / 255.0f);
+		RenderSettings.ambientLight = Color.white;
 		RenderSettings.ambientIntensity = 1f;
 		cameraButtonClicked = "salonCam";
 		camerasControlFunction ();
@@ -376,10 +376,10 @@ public class trainSystemsControl : MonoBehaviour {
 			trainSalonCamera.SetActive (false);
 			trainCabCamera.SetActive (true);
 			stationCamera.SetActive (false);
-			trainCabCameraButtonIndicator.color = new Color32 (0, 149, 255, byte.MaxValue);
-			trainSalonCameraButtonIndicator.color = new Color32 (139, 139, 139, byte.MaxValue);
-			stationCameraButtonIndicator.color = new Color32 (139, 139, 139, byte.MaxValue);
-			etc ();
+			trainCabCameraButtonIndicator.color = new Color32 (0, 149, 255, 255);
+			trainSalonCameraButtonIndicator.color = new Color32 (139, 139, 139, 255);
+			stationCameraButtonIndicator.color = new Color32 (139, 139, 139, 255);
+			restoreCabControls ();
 		}
 		if (cameraButtonClicked == "salonCam"){
 			camSetup.interactable = false;
@@ -387,14 +387,14 @@ public class trainSystemsControl : MonoBehaviour {
 			trainSalonCamera.SetActive (true);
 			trainCabCamera.SetActive (false);
 			stationCamera.SetActive (false);
-			trainCabCameraButtonIndicator.color = new Color32 (139, 139, 139, byte.MaxValue);
-			trainSalonCameraButtonIndicator.color = new Color32 (0, 149, 255, byte.MaxValue);
-			stationCameraButtonIndicator.color = new Color32 (139, 139, 139, byte.MaxValue);
+			trainCabCameraButtonIndicator.color = new Color32 (139, 139, 139, 255);
+			trainSalonCameraButtonIndicator.color = new Color32 (0, 149, 255, 255);
+			stationCameraButtonIndicator.color = new Color32 (139, 139, 139, 255);
 			sliderObj.SetActive (false);
 			setupButtonText.enabled = false;
 			setupButtonImage.enabled = true;
 			cam_pos_script.essent = 0;
-			etc ();
+			restoreCabControls ();
 		} 
 		if (cameraButtonClicked == "stationCam"){
 			camSetup.interactable = false;
@@ -402,9 +402,9 @@ public class trainSystemsControl : MonoBehaviour {
 			trainSalonCamera.SetActive (false);
 			trainCabCamera.SetActive (false);
 			stationCamera.SetActive (true);
-			trainCabCameraButtonIndicator.color = new Color32 (139, 139, 139, byte.MaxValue);
-			trainSalonCameraButtonIndicator.color = new Color32 (139, 139, 139, byte.MaxValue);
-			stationCameraButtonIndicator.color = new Color32 (0, 149, 255, byte.MaxValue);
+			trainCabCameraButtonIndicator.color = new Color32 (139, 139, 139, 255);
+			trainSalonCameraButtonIndicator.color = new Color32 (139, 139, 139, 255);
+			stationCameraButtonIndicator.color = new Color32 (0, 149, 255, 255);
 
 
 			bpsn_source.Stop ();
@@ -423,7 +423,7 @@ public class trainSystemsControl : MonoBehaviour {
 
 	}
 
-	private void etc(){
+	private void restoreCabControls(){
 		bpsn_source.Play();
 		if (clearToShow == true) {
 			controller_bg.SetActive (true);
@@ -468,18 +468,18 @@ public class trainSystemsControl : MonoBehaviour {
 		train_controller.controllerPosition = controllerVal [controllerValInt];
 
 		if (controllerValInt == 3)
-			controllerText.color = new Color32 (255, 142, 21, byte.MaxValue);
+			controllerText.color = new Color32 (255, 142, 21, 255);
 		
 		if (controllerValInt > 3)
-			controllerText.color = new Color32 (0, byte.MaxValue, 33, byte.MaxValue);
+			controllerText.color = new Color32 (0, 255, 33, 255);
 		
 		if (controllerValInt < 3)
-			controllerText.color = new Color32 (255, 0, 0, byte.MaxValue);
+			controllerText.color = new Color32 (255, 0, 0, 255);
 		
 	}
 
-	private Color[] firsterColors = new Color[6];
-	private Color[] seconderColors = new Color[6];
+	private Color[] tunnelStrColors = new Color[6];
+	private Color[] tunnelTurnColors = new Color[6];
 	public GameObject tunnelStr;
 	public GameObject tunnelTurn;
 }
