@@ -13,7 +13,7 @@ public static class Game
         train_controller.controllerPosition = "N";
         message_creator.currentSecMsgState = false;
         message_creator.hideMessageWithPic = false;
-        compl_camera_ctrl.cmc = false;
+        compl_camera_ctrl.pointerHeld = false;
         SceneManager.sceneBuilder = Scenes.Build;
         SceneManager.Load(scene);
     }

@@ -5,12 +5,12 @@ public class compl_camera_ctrl : MonoBehaviour {
 	//скрипт управления кабинными камерами
 
 	public trainSystemsControl trs_script;
-	public static bool cmc = false;
+	public static bool pointerHeld = false;
 
 	public UnityStandardAssets.Utility.SimpleMouseRotator salonCam717, cabCam717, salonCam143, cabCam143, cabCam720, salonCam720, cabCam760, salonCam760, salonCam707, cabCam707, salonCam8p6, cabCam8p6;
 
 	void Update () {
-		if (cmc == true) {
+		if (pointerHeld == true) {
 
 			//717
 			if (Control_angar.currentTrain == "81-717") {

@@ -4,10 +4,10 @@ using UnityEngine.EventSystems;
 public class compl_camera_engine : EventTrigger {
 
 	public override void OnPointerDown(PointerEventData data) {
-		compl_camera_ctrl.cmc = true;
+		compl_camera_ctrl.pointerHeld = true;
 	}
 
 	public override void OnPointerUp(PointerEventData data) {
-		compl_camera_ctrl.cmc = false;
+		compl_camera_ctrl.pointerHeld = false;
 	}
 }
