@@ -24,12 +24,12 @@ public class train_controller : MonoBehaviour
     private int localPoint;
     public bool canSearchCam;
     private float starterValue;
-    private float spect;
+    private float turnFraction;
     private float fracJourney;
     public float calculatedSpd;
     public float expFloat;
-    private float sm;
-    private float special_float;
+    private float soundLevel;
+    private float alignProgress;
     public way_builder w_build;
     private bool onceCorrect;
     bool canCalculate = true;
@@ -61,7 +61,7 @@ public class train_controller : MonoBehaviour
         }
     }
 
-    void calculateDist_two()
+    void calculateDistTurnRight()
     {
         if (canCalculate)
         {
@@ -71,7 +71,7 @@ public class train_controller : MonoBehaviour
             journeyLength = wayPointsTurnRight[currentPoint + 1].position.x - currentTrainPosition;
         }
     }
-    void calculateDist_tree()
+    void calculateDistTurnLeft()
     {
         if (canCalculate)
         {
@@ -81,7 +81,7 @@ public class train_controller : MonoBehaviour
             journeyLength = wayPointsTurnLeft[currentPoint + 1].position.z - currentTrainPosition;
         }
     }
-    private float special_float_tree;
+    private float exitAlignProgress;
 
     void Update()
     {
@@ -186,12 +186,12 @@ public class train_controller : MonoBehaviour
             (Control_angar.currentTrain != "81-720") && (Control_angar.currentTrain != "81-707") &&
             (Control_angar.currentTrain != "81-717.6"))
         {
-            sm = expFloat / 10;
-            engineSound.pitch = sm;
-            if (sm >= 0.7f)
-                runSound.pitch = sm;
+            soundLevel = expFloat / 10;
+            engineSound.pitch = soundLevel;
+            if (soundLevel >= 0.7f)
+                runSound.pitch = soundLevel;
 
-            runSound.volume = sm;
+            runSound.volume = soundLevel;
             if (runSound.volume >= 1)
                 runSound.volume = 1;
         }
@@ -211,12 +211,12 @@ public class train_controller : MonoBehaviour
                     engineSound.volume += 1 * Time.deltaTime;
                 }
 
-                sm = expFloat / 10;
-                engineSound.pitch = sm;
-                if (sm >= 0.7f)
-                    runSound.pitch = sm;
+                soundLevel = expFloat / 10;
+                engineSound.pitch = soundLevel;
+                if (soundLevel >= 0.7f)
+                    runSound.pitch = soundLevel;
 
-                runSound.volume = sm;
+                runSound.volume = soundLevel;
                 if (runSound.volume >= 1)
                     runSound.volume = 1;
             }
@@ -273,16 +273,16 @@ public class train_controller : MonoBehaviour
             {
                 if (!onceCorrect)
                 {
-                    special_float += (0.1f * expFloat) * Time.deltaTime;
-                    transform.position = new Vector3(transform.position.x, transform.position.y, Mathf.Lerp(transform.position.z, 15.61f, special_float));
-                    if (special_float >= 1)
+                    alignProgress += (0.1f * expFloat) * Time.deltaTime;
+                    transform.position = new Vector3(transform.position.x, transform.position.y, Mathf.Lerp(transform.position.z, 15.61f, alignProgress));
+                    if (alignProgress >= 1)
                     {
                         transform.rotation = Quaternion.Euler(0, 0, 0);
                         transform.position = new Vector3(transform.position.x, 
                                                          transform.position.y, 15.61f);
                         currentPoint = 0;
                         onceCorrect = true;
-                        special_float = 0;
+                        alignProgress = 0;
                     }
                 }
                 manualControl = true;
@@ -296,29 +296,29 @@ public class train_controller : MonoBehaviour
                 {
                     if (transform.position.x > wayPointsTurnRight[currentPoint].position.x)
                     {
-                        calculateDist_two();
+                        calculateDistTurnRight();
                         currentPoint++;
                     }
 
                     fracJourney = journeyLength - (wayPointsTurnRight[currentPoint].position.x - gameObject.transform.position.x);
                     Debug.LogWarning(fracJourney + " fj");
                     Debug.LogWarning(currentPoint);
-                    spect = (fracJourney / journeyLength);
-                    transform.rotation = Quaternion.Slerp(currentTrainRotation, wayPointsTurnRight[currentPoint].rotation, spect);
+                    turnFraction = (fracJourney / journeyLength);
+                    transform.rotation = Quaternion.Slerp(currentTrainRotation, wayPointsTurnRight[currentPoint].rotation, turnFraction);
                 }
             }
             if (transform.position.z <= wayPointsTurnRight[8].position.z)
             {
                 if (transform.position.z >= wayPointsTurnLeft[0].position.z)
                 {
-                    if (special_float < 1f)
+                    if (alignProgress < 1f)
                     {
-                        special_float += (0.02f * expFloat) * Time.deltaTime;
-                        transform.position = new Vector3(Mathf.Lerp(transform.position.x, wayPointsTurnRight[9].position.x, special_float),
+                        alignProgress += (0.02f * expFloat) * Time.deltaTime;
+                        transform.position = new Vector3(Mathf.Lerp(transform.position.x, wayPointsTurnRight[9].position.x, alignProgress),
                                                          transform.position.y, transform.position.z);
-                        transform.rotation = Quaternion.Slerp(transform.rotation, wayPointsTurnRight[9].rotation, special_float);
+                        transform.rotation = Quaternion.Slerp(transform.rotation, wayPointsTurnRight[9].rotation, alignProgress);
                     }
-                    if (special_float >= 1)
+                    if (alignProgress >= 1)
                         currentPoint = 0;
                 }
             }
@@ -331,32 +331,32 @@ public class train_controller : MonoBehaviour
                 {
                     if (transform.position.z < wayPointsTurnLeft[currentPoint].position.z)
                     {
-                        calculateDist_tree();
+                        calculateDistTurnLeft();
                         currentPoint++;
                     }
 
                     fracJourney = journeyLength - (wayPointsTurnLeft[currentPoint].position.z - gameObject.transform.position.z);
                     Debug.LogWarning(fracJourney + " fj");
                     Debug.LogWarning(currentPoint);
-                    spect = (fracJourney / journeyLength);
-                    transform.rotation = Quaternion.Slerp(currentTrainRotation, wayPointsTurnLeft[currentPoint].rotation, spect);
+                    turnFraction = (fracJourney / journeyLength);
+                    transform.rotation = Quaternion.Slerp(currentTrainRotation, wayPointsTurnLeft[currentPoint].rotation, turnFraction);
                 }
             }
             if (transform.position.x >= wayPointsTurnLeft[9].position.x)
             {
-                if ((transform.position.x <= (wayPointsTurnLeft[10].position.x + 20f)) && (special_float_tree < 1f))
+                if ((transform.position.x <= (wayPointsTurnLeft[10].position.x + 20f)) && (exitAlignProgress < 1f))
                 {
-                    special_float_tree += (0.02f * expFloat) * Time.deltaTime;
+                    exitAlignProgress += (0.02f * expFloat) * Time.deltaTime;
                     transform.position = new Vector3(transform.position.x, transform.position.y,
-                                                     Mathf.Lerp(transform.position.z, wayPointsTurnLeft[10].position.z, special_float_tree));
-                    transform.rotation = Quaternion.Slerp(transform.rotation, wayPointsTurnLeft[10].rotation, special_float_tree);
+                                                     Mathf.Lerp(transform.position.z, wayPointsTurnLeft[10].position.z, exitAlignProgress));
+                    transform.rotation = Quaternion.Slerp(transform.rotation, wayPointsTurnLeft[10].rotation, exitAlignProgress);
                 }
             }
             if (transform.position.x >= (wayPointsTurnLeft[10].position.x + 30f))
             {
                 currentPoint = 0;
-                special_float = 0;
-                special_float_tree = 0;
+                alignProgress = 0;
+                exitAlignProgress = 0;
             }
         }
     }
