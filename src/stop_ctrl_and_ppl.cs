@@ -39,7 +39,7 @@ public class stop_ctrl_and_ppl : MonoBehaviour
 
 	private int passangersCountOp;
 
-	private bool sp;
+	private bool passangersMoved;
 
 	private Scrollbar stopPosIndicator;
 
@@ -78,11 +78,11 @@ public class stop_ctrl_and_ppl : MonoBehaviour
 
     void passangersMover()
     {
-        if (!sp)
+        if (!passangersMoved)
         {
             passangersCanMove = true;
         }
-        if (sp)
+        if (passangersMoved)
         {
             hault = true;
             doorsClsButton.interactable = false;
@@ -167,9 +167,9 @@ public class stop_ctrl_and_ppl : MonoBehaviour
 
             hault = false;
 
-            if (sp)
+            if (passangersMoved)
             {
-                sp = false;
+                passangersMoved = false;
                 ctrl_spd_fines.currentScore += 100;
                 if (PlayerPrefs.GetString("currentLang") != "eng")
                 {
@@ -320,7 +320,7 @@ public class stop_ctrl_and_ppl : MonoBehaviour
                 passangersCanMove = false;
                 counter = 0;
                 i = 0;
-                sp = true;
+                passangersMoved = true;
             }
         }
     }
