@@ -12,7 +12,7 @@ public class spd_calculator : MonoBehaviour {
 	public train_controller trs_control;
 
 	private Vector3 startDistanse;
-	private float calculatedWay;
+	private float calculatedSpeed;
 	public float result_w;
 
 	private float counter;
@@ -26,40 +26,40 @@ public class spd_calculator : MonoBehaviour {
 	{
 		if (Control_angar.currentTrain != "81-720" && Control_angar.currentTrain != "R143")
 		{
-			calculatedWay = ((trs_control.expFloat / 16.5f) * 100);
-			if (calculatedWay >= 90f)
+			calculatedSpeed = ((trs_control.expFloat / 16.5f) * 100);
+			if (calculatedSpeed >= 90f)
 			{
-				calculatedWay = 90f;
+				calculatedSpeed = 90f;
 			}
 		}
 
 		if (Control_angar.currentTrain == "81-720")
 		{
-			calculatedWay = ((trs_control.expFloat / 15f) * 100);
+			calculatedSpeed = ((trs_control.expFloat / 15f) * 100);
 		}
 
 		if (Control_angar.currentTrain == "R143")
 		{
-			calculatedWay = ((trs_control.expFloat / 16.5f) * 100);
-			if (calculatedWay >= 89f)
+			calculatedSpeed = ((trs_control.expFloat / 16.5f) * 100);
+			if (calculatedSpeed >= 89f)
 			{
-				calculatedWay = 89f;
+				calculatedSpeed = 89f;
 			}
 		}
 
-		spdValueText.text = calculatedWay.ToString ("F0") + " km/h";
+		spdValueText.text = calculatedSpeed.ToString ("F0") + " km/h";
 
-		cabText.text = calculatedWay.ToString ("F0");
-		cabTextSecond.text = calculatedWay.ToString ("F0");
-		cabTextThird.text = calculatedWay.ToString ("F0");
+		cabText.text = calculatedSpeed.ToString ("F0");
+		cabTextSecond.text = calculatedSpeed.ToString ("F0");
+		cabTextThird.text = calculatedSpeed.ToString ("F0");
 
-		if (calculatedWay < 9.5f)
+		if (calculatedSpeed < 9.5f)
 		{
 			cabText.text = "0" + cabText.text;
 			cabTextSecond.text = "0" + cabTextSecond.text;
 			cabTextThird.text = "0" + cabTextThird.text;
 		}
 
-		result_w = calculatedWay;
+		result_w = calculatedSpeed;
 	}
 }
