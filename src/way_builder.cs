@@ -33,7 +33,7 @@ public class way_builder : MonoBehaviour {
 	private float stationSize;
 	private float tunnelStrSize;
 	private float tunnelTurnSize;
-	private float service;
+	private float newPositionX;
 
 	public Texture[] wallTexture = new Texture[11];
 	public Texture[] platformTexture = new Texture[4];
@@ -335,11 +335,11 @@ public class way_builder : MonoBehaviour {
 
 	}
 
-	void calculateNewPositionTunnel(string obj){
+	void calculateNewPositionTunnel(string tunnelType){
 		//если вычисления еще не производились
 		if (clearToCalculate) {
 			//обработка ситуации, когда нужно сделать поворот
-			if (obj == "oborot") {				
+			if (tunnelType == "oborot") {				
 				light_oborot.canOborotAffect = false;
 
 				clearToCalculate = false;
@@ -354,11 +354,11 @@ public class way_builder : MonoBehaviour {
 
 			}
 			//если нужно сделать туннель без поворота
-			if (obj == "tunnelStr") {
+			if (tunnelType == "tunnelStr") {
 				//смещение туннеля
-				service=Mathf.Abs(station.position.x+stationSize+tunnelStrSize-0.77f);
+				newPositionX=Mathf.Abs(station.position.x+stationSize+tunnelStrSize-0.77f);
 
-				tunnelStreight.position=new Vector3(service,tunnelStreight.position.y,station.position.z-7.57f);
+				tunnelStreight.position=new Vector3(newPositionX,tunnelStreight.position.y,station.position.z-7.57f);
 				//останавливаем дальнейшие вычисления
 				clearToCalculate=false;
 				//указываем, что номер следующей станции выше
@@ -368,11 +368,11 @@ public class way_builder : MonoBehaviour {
 			}
 
 			//если нужно создать туннель с поворотом
-			if (obj == "tunnelTurn") {
+			if (tunnelType == "tunnelTurn") {
 				
-				service=Mathf.Abs(station.position.x+stationSize+tunnelTurnSize-0.77f);
+				newPositionX=Mathf.Abs(station.position.x+stationSize+tunnelTurnSize-0.77f);
 				//Смещаем туннель с поворотом
-				tunnelWithTurn.position=new Vector3(service,tunnelWithTurn.position.y,station.position.z-270.02f);
+				tunnelWithTurn.position=new Vector3(newPositionX,tunnelWithTurn.position.y,station.position.z-270.02f);
 				//тормозим 
 				clearToCalculate = false;
 				//переключаем номер станции
@@ -437,8 +437,8 @@ public class way_builder : MonoBehaviour {
 			//творим только новую станцию
 			//если перед ней туннель прямой
 			if (afterTunnelType == "tunnelStr") {
-				service=tunnelStreight.position.x+stationSize+tunnelStrSize-0.75f;
-				station.position=new Vector3(service,station.position.y,station.position.z);
+				newPositionX=tunnelStreight.position.x+stationSize+tunnelStrSize-0.75f;
+				station.position=new Vector3(newPositionX,station.position.y,station.position.z);
 				clearToCalculateStation = false;
 				clearToCalculate = true;
 
@@ -508,8 +508,8 @@ public class way_builder : MonoBehaviour {
 			//если перед ней туннель с поворотом
 			if (afterTunnelType == "tunnelTurn") {
 				
-				service=tunnelWithTurn.position.x+stationSize+tunnelTurnSize-1.54f;
-				station.position=new Vector3(service,station.position.y,tunnelWithTurn.position.z-254.87f);
+				newPositionX=tunnelWithTurn.position.x+stationSize+tunnelTurnSize-1.54f;
+				station.position=new Vector3(newPositionX,station.position.y,tunnelWithTurn.position.z-254.87f);
 				clearToCalculateStation = false;
 				clearToCalculate = true;
 				stationRend.materials[25].mainTexture=platformTexture[Random.Range(0,4)];
