@@ -587,11 +587,11 @@ public class Control_angar : MonoBehaviour
             
 
 
-            GameObject.Find("depo").gameObject.SetActive(false);
+            GameObject.Find("depo").SetActive(false);
             hideAllUI();
             transform.GetChild(9).gameObject.SetActive(true);
 
-            GameObject.Find("start_position_head").transform.GetChild(2).transform.localPosition = new Vector3(
+            GameObject.Find("start_position_head").transform.GetChild(2).localPosition = new Vector3(
 
                 6.848f,
                 0f,
@@ -639,11 +639,11 @@ public class Control_angar : MonoBehaviour
                 0
             );
 
-            GameObject.Find("depo").gameObject.SetActive(false);
+            GameObject.Find("depo").SetActive(false);
             hideAllUI();
             transform.GetChild(9).gameObject.SetActive(true);
 
-            GameObject.Find("start_position_head").transform.GetChild(2).transform.localPosition = new Vector3(
+            GameObject.Find("start_position_head").transform.GetChild(2).localPosition = new Vector3(
                 7.773f,
                 0,
                 0);
@@ -690,12 +690,12 @@ public class Control_angar : MonoBehaviour
 
             GameObject.Find("start_position_car").transform.GetChild(0).localRotation = rotation;
 
-            GameObject.Find("depo").gameObject.SetActive(false);
+            GameObject.Find("depo").SetActive(false);
             hideAllUI();
 
             transform.GetChild(9).gameObject.SetActive(true);
 
-            GameObject.Find("start_position_head").transform.GetChild(2).transform.localPosition = new Vector3(
+            GameObject.Find("start_position_head").transform.GetChild(2).localPosition = new Vector3(
 
                 10.944f,
                 0f,
@@ -739,12 +739,12 @@ public class Control_angar : MonoBehaviour
 
             GameObject.Find("start_position_car").transform.GetChild(0).localRotation = rotation;
 
-            GameObject.Find("depo").gameObject.SetActive(false);
+            GameObject.Find("depo").SetActive(false);
             hideAllUI();
 
             transform.GetChild(9).gameObject.SetActive(true);
 
-            GameObject.Find("start_position_head").transform.GetChild(2).transform.localPosition = new Vector3(
+            GameObject.Find("start_position_head").transform.GetChild(2).localPosition = new Vector3(
                 7.773f,
                 0f,
                 0);
@@ -788,12 +788,12 @@ public class Control_angar : MonoBehaviour
             GameObject.Find("start_position_car").transform.GetChild(0).localRotation =
             Quaternion.Euler(0f, 0f, 0f);
 
-            GameObject.Find("depo").gameObject.SetActive(false);
+            GameObject.Find("depo").SetActive(false);
             hideAllUI();
 
             transform.GetChild(9).gameObject.SetActive(true);
 
-            GameObject.Find("start_position_head").transform.GetChild(2).transform.localPosition = new Vector3(
+            GameObject.Find("start_position_head").transform.GetChild(2).localPosition = new Vector3(
                 7.773f,
                 0f,
                 0);
@@ -835,12 +835,12 @@ public class Control_angar : MonoBehaviour
 
             GameObject.Find("start_position_car").transform.GetChild(0).localRotation = rotation;
 
-            GameObject.Find("depo").gameObject.SetActive(false);
+            GameObject.Find("depo").SetActive(false);
             hideAllUI();
 
             transform.GetChild(9).gameObject.SetActive(true);
 
-            GameObject.Find("start_position_head").transform.GetChild(2).transform.localPosition = new Vector3(
+            GameObject.Find("start_position_head").transform.GetChild(2).localPosition = new Vector3(
                 7.773f,
                 0f,
                 0);
