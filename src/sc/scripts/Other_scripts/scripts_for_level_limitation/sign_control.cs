@@ -59,11 +59,11 @@ public class sign_control : MonoBehaviour {
 			{
 				if (transform.localPosition.x != secondPosition.x)
 				{
-					transform.localPosition = new Vector3 (secondPosition.x, secondPosition.y, secondPosition.z);
+					transform.localPosition = secondPosition;
 				}
 				else
 				{
-					transform.localPosition = new Vector3 (firstPosition.x, firstPosition.y, firstPosition.z);
+					transform.localPosition = firstPosition;
 				}
 			}		
 		}	
